@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class SpaceToEnableItem : MonoBehaviour
+{
+    public GameObject mTarget;
+
+    public SpaceToEnableItem() { }
+
+	void Update ()
+    {
+        if (Input.GetKeyDown(KeyCode.Space) ||
+            Input.GetKeyDown(KeyCode.Return) ||
+            Input.GetKeyDown(KeyCode.KeypadEnter))
+        {
+            // Only enables the target; nothing here disables it again.
+            mTarget.SetActive(true);
+        }
+    }
+}
