@@ -29,7 +29,7 @@ public class BonusShotPannel : MonoBehaviour
 	private void Update()  {
 		// Hides itself as soon as the game leaves the PLAYING state; it has to be re-enabled from
 		// outside.
-		if(TurnManager.INSTANCE.mGameState != TurnManager.GAMESTATE.PLAYING)
+		if(TurnManager.INSTANCE.mGameState != TurnManager.gameState.playing)
 			gameObject.SetActive(false);
 	}
 
@@ -38,6 +38,7 @@ public class BonusShotPannel : MonoBehaviour
 	}
 
 	public void SetKill(bool Kill) {
+		mKilledText.gameObject.SetActive(Kill);
 	}
 
 	public void SetCurrentShotCount(int shotCount) {
