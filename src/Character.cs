@@ -425,6 +425,7 @@ public class Character : MonoBehaviour
     }
     public void Die()
     {
+        mCurHp = 0;
         // Spawn coin particules if is a monster //
         if (mCoinSpawner != null && mCoinAmount > 0)
         {

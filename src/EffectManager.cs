@@ -102,6 +102,7 @@ public class EffectManager : MonoBehaviour
     static EffectManager sInstance;
     public SlowEffect mSlowEffect;
     public ZoomEffect mZoomEffect;
+    public GameObject mPointEffect;
 
     public EffectManager() { }
 
@@ -114,7 +115,8 @@ public class EffectManager : MonoBehaviour
 
     public void instanciatePointEffect(Vector3 position, Color color)
     {
-        
+        GameObject tmp = GameObject.Instantiate(mPointEffect, position, Quaternion.identity);
+        tmp.GetComponent<SpriteRenderer>().color = color;
     }
 
     /// <summary>
@@ -127,6 +129,7 @@ public class EffectManager : MonoBehaviour
 
     public void startZoomEffect(Vector3 position)
     {
+        mZoomEffect.start(position);
     }
 
     // Use this for initialization

@@ -25,6 +25,10 @@ public class MoneyStatic
         if (MONEY >= amount)
         {
             MONEY -= amount;
+            if (CoinUI.INSTANCE != null)
+            {
+                CoinUI.INSTANCE.SetCoinAmount(MONEY);
+            }
             return true;
         }
         return false;

@@ -44,7 +44,7 @@ public class Player : Character
     {
         // tant que je ne suis pas mon tour je n'update pas 
 
-        if (mIsMyTurn == false || TurnManager.INSTANCE.mGameState != TurnManager.GAMESTATE.PLAYING)
+        if (mIsMyTurn == false || TurnManager.INSTANCE.mGameState != TurnManager.gameState.playing)
             return;
 
         switch(mClass)
@@ -115,6 +115,13 @@ public class Player : Character
         Debug.Log("PLAYER START TURN : " + gameObject.name);
         mHasBeenShot = false;
         mCanBeShooted = true;
+        foreach (PowerUp powerUp in mInventory.mPowerUps)
+        {
+            if (powerUp != null)
+            {
+                powerUp.onBeginTurn();
+            }
+        }
 
         // The shot flags are cleared before base.StartTurn, so a bonus turn started from EndTurn
         // can be shot again.

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Component whose Failed method has no effect.
+/// Component whose Failed method reloads the active scene.
 /// </summary>
 public class 	SceneManagement	:	MonoBehaviour
 {
@@ -10,6 +10,6 @@ public class 	SceneManagement	:	MonoBehaviour
 
 	public	void		Failed							()
 	{
-		
+		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 	}
 }

@@ -48,8 +48,7 @@ public class WeaponFactory : MonoBehaviour
             res = new Weapon();
             res.mDamageAmount = 3;
             res.mPrice = 30;
-            // This display string is what shop labels show for this weapon.
-            res.name = "Rusty Word";
+            res.name = "Rusty Sword";
         }
         else if (weapon == WEAPONS.DOUBLE_BLADE)
         {
