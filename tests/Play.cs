@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -33,5 +34,18 @@ static class Play
     public static Character Get(string name)
     {
         return Character.CHARACTER_LIST.Find(character => character.name == name);
+    }
+
+    /// <summary>
+    /// The HP that the character's label shows.
+    /// </summary>
+    public static int Hp(string name)
+    {
+        return int.Parse(Get(name).mTextPoints.GetComponent<TextMesh>().text);
+    }
+
+    public static List<Component> Drawn(string name)
+    {
+        return Engine.Drawn().FindAll(drawn => drawn.name == name);
     }
 }

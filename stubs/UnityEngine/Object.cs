@@ -38,6 +38,19 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
+            return Clone(original, parent, null, Quaternion.identity);
+        }
+
+        /// <summary>
+        /// The copy is placed before it wakes.
+        /// </summary>
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return Clone(original, null, position, rotation);
+        }
+
+        static T Clone<T>(T original, Transform parent, Vector3? position, Quaternion rotation) where T : Object
+        {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(source, parent, map);
@@ -49,17 +62,13 @@ namespace UnityEngine
                     CopyFields((Component)pair.Key, (Component)pair.Value, map);
                 }
             }
+            if (position.HasValue)
+            {
+                copy.transform.position = position.Value;
+                copy.transform.rotation = rotation;
+            }
             Engine.Wake(copy);
             return (T)map[original];
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = Instantiate(original, null);
-            Transform transform = copy is GameObject ? ((GameObject)(Object)copy).transform : ((Component)(Object)copy).transform;
-            transform.position = position;
-            transform.rotation = rotation;
-            return copy;
         }
 
         /// <summary>
