@@ -1,5 +1,6 @@
 // The game's scenes, built from the real classes in src/ with their public fields set as a scene file
-// would set them: 0 the title, 1 and 2 a level. Art is a blank placeholder.
+// would set them: 0 the title, 1 and 2 a level. Art is a blank placeholder. Where a script's default
+// of 0 would stop its job (a duration, a speed, a spawn force), the scene gives a value.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -160,18 +160,18 @@ namespace UnityEngine
     /// </summary>
     public class AnimationCurve
     {
-        public Keyframe[] keys;
+        Keyframe[] mKeys;
 
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+        public AnimationCurve(params Keyframe[] keys) { mKeys = keys; }
 
         public float Evaluate(float time)
         {
-            float[] times = new float[keys.Length];
-            float[] values = new float[keys.Length];
-            for (int i = 0; i < keys.Length; i++)
+            float[] times = new float[mKeys.Length];
+            float[] values = new float[mKeys.Length];
+            for (int i = 0; i < mKeys.Length; i++)
             {
-                times[i] = keys[i].time;
-                values[i] = keys[i].value;
+                times[i] = mKeys[i].time;
+                values[i] = mKeys[i].value;
             }
             return Sample(times, values, time);
         }

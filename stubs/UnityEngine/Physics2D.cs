@@ -155,6 +155,7 @@ namespace UnityEngine
         /// </summary>
         static void Touch(List<Collider2D> colliders)
         {
+            sTouching.RemoveWhere(pair => !colliders.Contains(pair.Item1) || !colliders.Contains(pair.Item2));
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
