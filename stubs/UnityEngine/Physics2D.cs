@@ -16,9 +16,11 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float drag;
-        public float mass = 1;
 
-        public void AddForce(Vector2 force, ForceMode2D mode) { velocity += force / mass; }
+        /// <summary>
+        /// Every body weighs 1 here.
+        /// </summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) { velocity += force; }
     }
 
     public class Collider2D : Behaviour
@@ -181,7 +183,7 @@ namespace UnityEngine
                     }
                     Vector2 velocityA = bodyA == null ? Vector2.zero : bodyA.velocity;
                     Vector2 velocityB = bodyB == null ? Vector2.zero : bodyB.velocity;
-                    float inverseA = bodyA == null ? 0 : 1 / bodyA.mass, inverseB = bodyB == null ? 0 : 1 / bodyB.mass;
+                    float inverseA = bodyA == null ? 0 : 1, inverseB = bodyB == null ? 0 : 1;
                     a.transform.position -= (Vector3)(normal * (depth * inverseA / (inverseA + inverseB)));
                     b.transform.position += (Vector3)(normal * (depth * inverseB / (inverseA + inverseB)));
                     float closing = Vector2.Dot(velocityA - velocityB, normal);

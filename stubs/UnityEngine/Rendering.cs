@@ -95,9 +95,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying;
 
-        public void Play() { isPlaying = clip != null; }
+        /// <summary>
+        /// Nothing sounds here.
+        /// </summary>
+        public void Play() { }
     }
 }
 
