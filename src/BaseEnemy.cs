@@ -22,6 +22,7 @@ public class BaseEnemy : Ennemy
         base.StartTurn();
         mTarget = null;
         mHaveShooted = false;
+        mCurTimeAfterStopBeforeEndTurn = mTimeAfterStopBeforeEndTurn;
     }
 
     public override void playturn()
@@ -35,6 +36,9 @@ public class BaseEnemy : Ennemy
             // Find the target //
             if (mTarget == null)
                 getTarget();
+            // getTarget ends the turn when no hero is alive; nothing more is played.
+            if (mTarget == null)
+                return;
             // Turns the facing toward mDestDir in steps, so the shown prediction swings toward the
             // real shot direction.
             transform.right = Vector3.Lerp(transform.right, mDestDir, mRotateSpeed * Time.deltaTime);

@@ -390,6 +390,9 @@ public class Character : MonoBehaviour
 
     public void Hit(int damage, Vector2 _pos)
     {
+        // A character already at 0 HP is waiting for its destroy; it is not hit or killed again.
+        if (!isAlive())
+            return;
         CameraShake.INSTANCE.SmallShake();
         // No lower bound on damage: a negative value would raise mCurHp above mMaxHp.
         mCurHp -= damage;

@@ -115,6 +115,7 @@ public class Player : Character
         Debug.Log("PLAYER START TURN : " + gameObject.name);
         mHasBeenShot = false;
         mCanBeShooted = true;
+        mCurTimeAfterStopBeforeEndTurn = mTimeAfterStopBeforeEndTurn;
         foreach (PowerUp powerUp in mInventory.mPowerUps)
         {
             if (powerUp != null)

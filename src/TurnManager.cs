@@ -45,9 +45,9 @@ public class TurnManager : MonoBehaviour
             NotifyTurnFinished(charac);
         }
 
-        // When the character now playing is on team 0, a kill earns it an extra turn and shows the
-        // bonus panel.
-        if (mPlayingChar.mTeam == 0)
+        // A character dying on its own turn (a wall, the pit) was killed by no one. Else, when the
+        // character playing is on team 0, the kill earns it an extra turn and shows the bonus panel.
+        if (!charac.mIsMyTurn && mPlayingChar.mTeam == 0)
         {
             mPlayingChar.SetCanPlayNewTurnAfterThisOne();
             BonusShotPannel.INSTANCE.SetKill(true);
@@ -118,9 +118,9 @@ public class TurnManager : MonoBehaviour
                         Scene scene = SceneManager.GetActiveScene();
                         int sceneId = scene.buildIndex;
 
-                        // Space on the win screen loads the next scene in build order; the last
-                        // scene has no next one.
-                        ++sceneId;
+                        // Space on the win screen loads the next scene in build order; after the
+                        // last scene it wraps to the first.
+                        sceneId = (sceneId + 1) % SceneManager.sceneCountInBuildSettings;
 
                         SceneManager.LoadScene(sceneId);
                     }

@@ -74,6 +74,19 @@ public class JobTests
         Assert.True(enemy.GetComponent<Rigidbody2D>().velocity.x < -5);
         Play.Run("wait 8");
         Assert.Equal("Healer", TurnManager.INSTANCE.mPlayingChar.name);
+
+        foreach (string name in new string[] { "Healer", "Enemy 2", "Tank", "Warrior" })
+        {
+            Play.Get(name).EndTurn();
+        }
+        Rigidbody2D body = enemy.GetComponent<Rigidbody2D>();
+        for (int i = 0; i < 300 && body.velocity.magnitude == 0; i++)
+        {
+            Play.Run("wait 0");
+        }
+        body.velocity = Vector2.zero;
+        Play.Run("wait 1");
+        Assert.Equal("Enemy 1", TurnManager.INSTANCE.mPlayingChar.name);
     }
 
     [Fact]
@@ -109,6 +122,7 @@ public class JobTests
         Play.Load(1);
         Play.Run("wait 3");
         Play.Get("Enemy 1").Hit(4, Vector2.zero);
+        Play.Get("Enemy 1").Hit(1, Vector2.zero);
         Play.Run("wait 0");
         Assert.Null(Play.Get("Enemy 1"));
         Assert.Single(Play.Drawn("Die effect(Clone)"));
@@ -190,11 +204,13 @@ public class JobTests
         Assert.Equal("(-5, -3)", ((Vector2)warrior.transform.position).ToString());
         Assert.Equal(1, warrior.transform.localScale.x);
 
+        warrior.EndTurn();
         Play.Get("Enemy 2").Hit(9, Vector2.zero);
         Play.Get("Enemy 1").GetComponent<Rigidbody2D>().velocity = new Vector2(10, 0);
         Play.Run("wait 2");
         Assert.Null(Play.Get("Enemy 1"));
         Assert.True(TurnManager.INSTANCE.mPannelWin.activeSelf);
+        Assert.False(BonusShotPannel.INSTANCE.mKilledText.gameObject.activeSelf);
     }
 
     [Fact]
