@@ -8,7 +8,7 @@ public class Blinker : MonoBehaviour
 {
     public Text[] mTextToBlink;
     public Image[] mImageToBLink;
-    public MeshRenderer[] mMeshRendererZZZ;
+    public MeshRenderer[] mMeshRendererToBlink;
 
     public float mBlinkDelay;
 
@@ -43,9 +43,9 @@ public class Blinker : MonoBehaviour
 
             // The text and image arrays get no null check, so they must be assigned, even if
             // empty.
-            if(mMeshRendererZZZ != null && mMeshRendererZZZ.Length > 0)
+            if(mMeshRendererToBlink != null && mMeshRendererToBlink.Length > 0)
             {
-                foreach (MeshRenderer render in mMeshRendererZZZ)
+                foreach (MeshRenderer render in mMeshRendererToBlink)
                 {
                     render.enabled = mShow;
                 }
