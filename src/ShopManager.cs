@@ -154,8 +154,8 @@ public class ShopManager : MonoBehaviour
 
     void generateMenu()
     {
-        // Character code of '1', passed on to getNameAndPrice.
-        int baseIndex = 49; // '1';
+        // Width that getNameAndPrice pads each weapon and power-up line to.
+        int totalStringLength = 49;
         mShopMenu = string.Empty;
         mShopMenu += "------ POTIONS --------------------------------------";
         mShopMenu += "\n1 - Health potion -------------------------------- " + HealtPotionCOst + " PO";
@@ -164,7 +164,7 @@ public class ShopManager : MonoBehaviour
         for (int i = 0; i < mWeapons.Length; i++)
         {
             // Menu numbers start at 2, matching keys Alpha2 to Alpha4 in Update.
-            mShopMenu += "\n" + (i+2) + " - " + (mWeapons[i].getNameAndPrice(baseIndex));
+            mShopMenu += "\n" + (i+2) + " - " + (mWeapons[i].getNameAndPrice(totalStringLength));
         }
 
         mShopMenu += "\n\n------ POWER UPS -----------------------------------";
@@ -172,14 +172,14 @@ public class ShopManager : MonoBehaviour
         int startPowerUp = mWeapons.Length + 2;
         for (int i = 0; i < mPOwerUps.Length; i++)
         {
-            // Power-ups whose name starts with "Explo" get baseIndex + 1 instead of baseIndex.
+            // Power-ups whose name starts with "Explo" are padded to one more.
             if (mPOwerUps[i].name.StartsWith("Explo"))
             {
-                mShopMenu += "\n" + (i + startPowerUp) + " - " + (mPOwerUps[i].getNameAndPrice(baseIndex + 1));
+                mShopMenu += "\n" + (i + startPowerUp) + " - " + (mPOwerUps[i].getNameAndPrice(totalStringLength + 1));
             }
             else
             {
-                mShopMenu += "\n" + (i + startPowerUp) + " - " + (mPOwerUps[i].getNameAndPrice(baseIndex));
+                mShopMenu += "\n" + (i + startPowerUp) + " - " + (mPOwerUps[i].getNameAndPrice(totalStringLength));
             }
         }
 
