@@ -16,7 +16,7 @@ public class Character : MonoBehaviour
 
     public int mMaxHp = 5;
 
-    public int mTeam = 1;
+    public int mTeam = ENNEMY_TEAM_NUMBER;
 
     public int mDamages = 1;
 

@@ -46,8 +46,8 @@ public class TurnManager : MonoBehaviour
         }
 
         // A character dying on its own turn (a wall, the pit) was killed by no one. Else, when the
-        // character playing is on team 0, the kill earns it an extra turn and shows the bonus panel.
-        if (!charac.mIsMyTurn && mPlayingChar.mTeam == 0)
+        // character playing is a hero, the kill earns it an extra turn and shows the bonus panel.
+        if (!charac.mIsMyTurn && mPlayingChar.mTeam == Character.PLAYER_TEAM_NUMBER)
         {
             mPlayingChar.SetCanPlayNewTurnAfterThisOne();
             BonusShotPannel.INSTANCE.SetKill(true);
