@@ -5,7 +5,6 @@ public class Antipoison : Consomable {
     public override bool Consome(Player player)
     {
         // Only takes one from the stock; it has no other effect on the player.
-        bool TryConsome = base.Consome(player);
-        return TryConsome;
+        return base.Consome(player);
     }
 }

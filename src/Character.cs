@@ -168,7 +168,7 @@ public class Character : MonoBehaviour
             // waits for.
             if (mRB.velocity.magnitude <= 0.25f)
             {
-                mRB.velocity = default(Vector2);
+                mRB.velocity = Vector2.zero;
                 mIsStopped = true;
             }
         }
@@ -284,8 +284,7 @@ public class Character : MonoBehaviour
 
     public virtual int GetDamages()
     {
-        int damageDone = mDamages;
-        return damageDone + mDamageAddedByTurnBonus;
+        return mDamages + mDamageAddedByTurnBonus;
     }
 
     public void AddHitCount()

@@ -25,8 +25,7 @@ public class DamageText : MonoBehaviour {
     public void Init(Vector2 hitPos, string value)
     {
         transform.position = new Vector3(hitPos.x, hitPos.y, -2);
-        string tmp = value;
-        mTM.text = tmp;
+        mTM.text = value;
     }
 
     // Update is called once per frame

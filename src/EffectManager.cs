@@ -124,7 +124,7 @@ public class EffectManager : MonoBehaviour
     /// </summary>
     public void instanciateSlowEffect()
     {
-        SlowEffect tmp = GameObject.Instantiate(mSlowEffect);
+        GameObject.Instantiate(mSlowEffect);
     }
 
     public void startZoomEffect(Vector3 position)

@@ -74,14 +74,13 @@ public class WeaponFactory : MonoBehaviour
     /// </summary>
     public static PowerUp forgePowrUp(POWER_UP powerUp)
     {
-        PowerUp res = null;
         if (powerUp == POWER_UP.EXPLOSIVE_GAUNTLET)
         {
             // sInstance is set in Awake, so this must not be called before the factory has awoken.
             return sInstance.mExplosiveGauntlet;
         }
 
-        return res;
+        return null;
 
     }
 
