@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class DamageBoostWall : MonoBehaviour
 {
-    public DamageBoostWall() { }
-
     void OnCollisionEnter2D(Collision2D collision)
     {
         Character character = collision.gameObject.GetComponent<Character>();

@@ -4,8 +4,6 @@ public class DamageWall : MonoBehaviour
 {
     public int mDamages = 1;
 
-    public DamageWall() { }
-
     void OnCollisionEnter2D(Collision2D collision)
     {
         Character character = collision.gameObject.GetComponent<Character>();

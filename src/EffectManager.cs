@@ -9,8 +9,6 @@ public class SlowEffect : MonoBehaviour
     public float mEffectDuration;
     float mLifeTime;
 
-    public SlowEffect() { }
-
 	void Start()
     {
         Time.timeScale = 0.0f;
@@ -103,8 +101,6 @@ public class EffectManager : MonoBehaviour
     public SlowEffect mSlowEffect;
     public ZoomEffect mZoomEffect;
     public GameObject mPointEffect;
-
-    public EffectManager() { }
 
     public static EffectManager getInstance() { return sInstance; }
 

@@ -4,8 +4,6 @@ public class HealWall : MonoBehaviour
 {
     public int mHealAmount = 1;
 
-    public HealWall() { }
-
     void OnCollisionEnter2D(Collision2D collision)
     {
         Character character = collision.gameObject.GetComponent<Character>();

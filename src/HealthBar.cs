@@ -7,8 +7,6 @@ public class HealthBar : MonoBehaviour
     public float mCurrent;
     public float mLerpSpeed;
 
-    public HealthBar() {  }
-
 	// Update is called once per frame
 	void Update ()
 	{

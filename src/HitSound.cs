@@ -4,8 +4,6 @@ public class HitSound : MonoBehaviour
 {
     public AudioClip[] mHitClip;
 
-    public HitSound() { }
-
     void OnEnable ()
     {
         // Random.Range with ints excludes the upper bound, so every clip index is valid; an empty

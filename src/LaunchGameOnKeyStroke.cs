@@ -3,8 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class LaunchGameOnKeyStroke : MonoBehaviour
 {
-    public LaunchGameOnKeyStroke() { }
-
     void Update ()
     {
         if (Input.GetKeyDown(KeyCode.Space) 

@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class LogoScenario : MonoBehaviour
 {
-    public LogoScenario() { }
-
     // Use this for initialization
     void Start ()
     {

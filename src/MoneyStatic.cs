@@ -2,8 +2,6 @@ public class MoneyStatic
 {
     public static int MONEY = 0;
 
-    public MoneyStatic() { }
-
     /// <summary>
     /// The coin display updates only when a CoinUI instance exists.
     /// </summary>

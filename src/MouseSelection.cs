@@ -31,8 +31,6 @@ public class 	MouseSelection	:	MonoBehaviour	{
     public  Transform                       mWeaponTransform;
     Coroutine                               mDissapearWeaponCR;
 
-    public  MouseSelection() { }
-
     public static MouseSelection getInstance() { return (sInstance); }
 
     void    Awake()

@@ -6,8 +6,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class 	SceneManagement	:	MonoBehaviour
 {
-	public				SceneManagement					() { }
-
 	public	void		Failed							()
 	{
 		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);

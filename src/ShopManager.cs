@@ -24,8 +24,6 @@ public class ShopManager : MonoBehaviour
     public Weapon[] mWeapons;
     public PowerUp[] mPOwerUps;
 
-    public ShopManager() { }
-
     // Use this for initialization
     void Start ()
     {

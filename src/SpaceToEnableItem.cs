@@ -4,8 +4,6 @@ public class SpaceToEnableItem : MonoBehaviour
 {
     public GameObject mTarget;
 
-    public SpaceToEnableItem() { }
-
 	void Update ()
     {
         if (Input.GetKeyDown(KeyCode.Space) ||

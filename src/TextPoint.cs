@@ -4,8 +4,6 @@ public class TextPoint : MonoBehaviour
 {
     public Transform mTarget;
 
-    public TextPoint() { }
-
     // Use this for initialization
     void Awake()
     {
