@@ -52,7 +52,7 @@ public class ZoomEffect : MonoBehaviour {
 
     /// <summary>
     /// Repeated calls while a zoom is running are ignored; only x comes from position, and
-    /// mDestPosition is not read in the shown code.
+    /// nothing reads mDestPosition.
     /// </summary>
     public void start(Vector3 position)
     {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class ShopManager : MonoBehaviour
 {
     /// <summary>
-    /// Set nowhere in the shown code, so it stays null.
+    /// Set nowhere, so it stays null.
     /// </summary>
     static ShopManager INSTANCE;
 
