@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules, branches and error paths that the jobs rest on, on the example's level.
+/// The rules, branches and error paths that the game rests on, on the example's level.
 /// </summary>
 public class RuleTests
 {

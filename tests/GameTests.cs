@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of JOBS.md, played through the example's scenes.
+/// One test for each thing the game does, played through the example's scenes.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     [Fact]
     public void TitleBlinksThenSpaceLoadsTheLevelAndEscapeQuits()
